@@ -1,0 +1,23 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+[Serializable]
+public class SelfDestruct : MonoBehaviour
+{
+	
+	public float lifetime;
+	// Use this for initialization
+	public virtual IEnumerator Start()
+	{
+		yield return new WaitForSeconds(lifetime);
+		// Removes the whole game object after lifetime seconds, five by default.
+		Destroy(((Component)(this)).gameObject);
+	}
+
+	public SelfDestruct()
+	{
+		lifetime = 5;
+	}
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+[Serializable]
+public class SoundSource : MonoBehaviour
+{
+	
+	//Disables and reenables music
+	private float volume = 1;
+	
+	private bool canSwitch;
+	
+	[NonSerialized]
+	public static bool musicOn = true;
+	
+	public new virtual void Awake()
+	{
+		// Music survives scene loads; SoundSourceController makes sure only one instance is
+		// created.
+		DontDestroyOnLoad(((Component)(((Component)(gameObject.transform)))).gameObject);
+	}
+	
+	public virtual void Start()
+	{
+		// The volume set in the inspector is remembered so it can be restored when music is
+		// switched back on.
+		volume = ((Component)(GetComponent(typeof(AudioSource)))).audio.volume;
+	}
+	
+	public new virtual void Update()
+	{
+		if(Input.GetKey(KeyCode.M))
+		{
+			// GetKey fires every frame while M is held; the canSwitch gate keeps it to one toggle
+			// per 0.3 seconds.
+			StartCoroutine(SwitchMusicOff());
+		}
+	}
+	
+	public virtual IEnumerator SwitchMusicOff()
+	{
+		if(!canSwitch)
+		{
+			canSwitch = true;
+			// musicOn is static, so its value survives scene loads and is shared by every
+			// instance.
+			musicOn = !musicOn;
+			if(musicOn)
+			{
+				((Component)(GetComponent(typeof(AudioSource)))).audio.volume = volume;
+			}
+			else
+			{
+				((Component)(GetComponent(typeof(AudioSource)))).audio.volume = 0;
+			}
+			//For performance reasons
+			yield return new WaitForSeconds(0.3F);
+			canSwitch = false;
+		}
+	}
+}

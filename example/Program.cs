@@ -1,2 +1,92 @@
-// Placeholder until the start is written.
-public static class Program { public static void Main (string[] args) { } }
+// The start: opens scene 0 (or the scene given), then runs the engine stand-in's frames as typed
+// commands say and prints every new screen the GUI draws, as text.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+	static string lastScreen = "";
+
+	static readonly Dictionary<string, int> buttons = new Dictionary<string, int> {
+		{"O", OuyaController.BUTTON_O}, {"U", OuyaController.BUTTON_U}, {"Y", OuyaController.BUTTON_Y},
+		{"A", OuyaController.BUTTON_A}, {"MENU", OuyaController.BUTTON_MENU}
+	};
+
+	static readonly Dictionary<string, int> axes = new Dictionary<string, int> {
+		{"LS_X", OuyaController.AXIS_LS_X}, {"LS_Y", OuyaController.AXIS_LS_Y}, {"R_X", OuyaController.AXIS_R_X},
+		{"R_Y", OuyaController.AXIS_R_Y}, {"L2", OuyaController.AXIS_L2}, {"R2", OuyaController.AXIS_R2}
+	};
+
+	public static void Main (string[] args)
+	{
+		Scenes.Register();
+		Engine.Load(args.Length > 0 ? int.Parse(args[0]) : 0);
+		string line;
+		while ((line = Console.ReadLine()) != null) {
+			string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (word.Length == 0) continue;
+			Console.WriteLine("> " + line.Trim());
+			try {
+				Do(word);
+			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is KeyNotFoundException) {
+				Console.WriteLine("? commands: wait S | O | U | Y | A | MENU | axis NAME VALUE | key NAME | click NAME | seed N | look");
+			}
+		}
+	}
+
+	static void Do (string[] word)
+	{
+		string command = word[0];
+		if (command == "wait") {
+			Run(float.Parse(word[1], System.Globalization.CultureInfo.InvariantCulture));
+		} else if (buttons.ContainsKey(command)) {
+			OuyaInput.SetButton(buttons[command], true);
+			Run(0.1f);
+			OuyaInput.SetButton(buttons[command], false);
+			Run(0.02f);
+		} else if (command == "axis") {
+			OuyaInput.SetAxis(axes[word[1]], float.Parse(word[2], System.Globalization.CultureInfo.InvariantCulture));
+		} else if (command == "key") {
+			KeyCode key = (KeyCode) Enum.Parse(typeof(KeyCode), word[1], true);
+			Input.SetKey(key, true);
+			Run(0.1f);
+			Input.SetKey(key, false);
+			Run(0.02f);
+		} else if (command == "click") {
+			GUI.Click(string.Join(" ", word.Skip(1)));
+			Run(0.02f);
+		} else if (command == "seed") {
+			UnityEngine.Random.seed = int.Parse(word[1]);
+		} else if (command == "look") {
+			Look();
+		} else {
+			throw new FormatException();
+		}
+	}
+
+	static void Run (float seconds)
+	{
+		for (int i = (int) Math.Round(seconds / Time.deltaTime); i > 0; i--) {
+			Engine.Frame();
+			var game = (Game) UnityEngine.Object.FindObjectOfType(typeof(Game));
+			string screen = "--- " + (game ? game.state.ToString() : "no game") + " ---" + string.Concat(GUI.shown.Select(s => "\n" + s.Replace("\n", " / ")));
+			if (screen != lastScreen) Console.WriteLine(screen);
+			lastScreen = screen;
+		}
+	}
+
+	// The renderer's stand-in: where the player is, and each thing that can be touched, nearest first.
+	static void Look ()
+	{
+		var player = (Player) UnityEngine.Object.FindObjectOfType(typeof(Player));
+		Vector3 here = player ? player.transform.position : Vector3.zero;
+		Console.WriteLine("Player at " + here + (player && player.ship.activeSelf ? "" : " (no ship)"));
+		foreach (Collider c in Engine.Colliders().OrderBy(c => Vector3.Distance(c.transform.position, here)))
+			if (!(c is CharacterController))
+				Console.WriteLine("  " + c.name + " at " + c.transform.position + ", " + Vector3.Distance(c.transform.position, here).ToString("F1") + " away");
+		foreach (GameObject g in Engine.Live())
+			if (g.GetComponent<TextMesh>()) Console.WriteLine("  text: " + g.GetComponent<TextMesh>().text);
+	}
+}

@@ -32,7 +32,6 @@ namespace UnityEngine
 		{
 			objects.Clear(); doomed.Clear(); routines.Clear(); touching.Clear();
 			pendingLevel = -1;
-			Time.frameCount = 0;
 			Input.keys.Clear();
 			GUI.shown.Clear();
 		}

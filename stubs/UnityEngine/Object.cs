@@ -32,10 +32,17 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType (Type type)
 		{
+			Object[] found = FindObjectsOfType(type);
+			return found.Length > 0 ? found[0] : null;
+		}
+
+		public static Object[] FindObjectsOfType (Type type)
+		{
+			var found = new List<Object>();
 			foreach (GameObject g in Engine.Live())
 				foreach (Component c in g.components)
-					if (type.IsInstanceOfType(c) && c) return c;
-			return null;
+					if (type.IsInstanceOfType(c) && c) found.Add(c);
+			return found.ToArray();
 		}
 	}
 

@@ -95,7 +95,6 @@ namespace UnityEngine
 		public float r, g, b, a;
 		public Color (float r, float g, float b) : this(r, g, b, 1) { }
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public override string ToString () { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
 	public struct Rect

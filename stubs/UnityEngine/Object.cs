@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static bool operator != (Object a, Object b) { return !(a == b); }
 		public override bool Equals (object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode () { return instanceId; }
-		public override string ToString () { return name; }
 
 		public static Object Instantiate (Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
@@ -52,7 +51,6 @@ namespace UnityEngine
 		internal bool active = true, dontDestroy;
 		internal List<Component> components = new List<Component>();
 
-		public GameObject () : this("New Game Object") { }
 		public GameObject (string name)
 		{
 			this.name = name;
@@ -167,7 +165,6 @@ namespace UnityEngine
 		internal List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
 		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value.x, value.y, value.z); } }
 		public Vector3 lossyScale { get { return up ? Vector3.Scale(up.lossyScale, scale) : scale; } }

@@ -42,18 +42,12 @@ public static class Program
 		if (command == "wait") {
 			Run(float.Parse(word[1], System.Globalization.CultureInfo.InvariantCulture));
 		} else if (buttons.ContainsKey(command)) {
-			OuyaInput.SetButton(buttons[command], true);
-			Run(0.1f);
-			OuyaInput.SetButton(buttons[command], false);
-			Run(0.02f);
+			Tap(held => OuyaInput.SetButton(buttons[command], held));
 		} else if (command == "axis") {
 			OuyaInput.SetAxis(axes[word[1]], float.Parse(word[2], System.Globalization.CultureInfo.InvariantCulture));
 		} else if (command == "key") {
 			KeyCode key = (KeyCode) Enum.Parse(typeof(KeyCode), word[1], true);
-			Input.SetKey(key, true);
-			Run(0.1f);
-			Input.SetKey(key, false);
-			Run(0.02f);
+			Tap(held => Input.SetKey(key, held));
 		} else if (command == "click") {
 			GUI.Click(string.Join(" ", word.Skip(1)));
 			Run(0.02f);
@@ -66,15 +60,23 @@ public static class Program
 		}
 	}
 
-	static void Run (float seconds)
+	// Holds a button or key for 0.1 s, then lets it go.
+	static void Tap (Action<bool> hold)
 	{
-		for (int i = (int) Math.Round(seconds / Time.deltaTime); i > 0; i--) {
-			Engine.Frame();
-			var game = (Game) UnityEngine.Object.FindObjectOfType(typeof(Game));
-			string screen = "--- " + (game ? game.state.ToString() : "no game") + " ---" + string.Concat(GUI.shown.Select(s => "\n" + s.Replace("\n", " / ")));
-			if (screen != lastScreen) Console.WriteLine(screen);
-			lastScreen = screen;
-		}
+		hold(true);
+		Run(0.1f);
+		hold(false);
+		Run(0.02f);
+	}
+
+	static void Run (float seconds) { Engine.Run(seconds, PrintScreen); }
+
+	static void PrintScreen ()
+	{
+		var game = (Game) UnityEngine.Object.FindObjectOfType(typeof(Game));
+		string screen = "--- " + (game ? game.state.ToString() : "no game") + " ---" + string.Concat(GUI.shown.Select(s => "\n" + s.Replace("\n", " / ")));
+		if (screen != lastScreen) Console.WriteLine(screen);
+		lastScreen = screen;
 	}
 
 	// The renderer's stand-in: where the player is, and each thing that can be touched, nearest first.
@@ -83,10 +85,10 @@ public static class Program
 		var player = (Player) UnityEngine.Object.FindObjectOfType(typeof(Player));
 		Vector3 here = player ? player.transform.position : Vector3.zero;
 		Console.WriteLine("Player at " + here + (player && player.ship.activeSelf ? "" : " (no ship)"));
-		foreach (Collider c in Engine.Colliders().OrderBy(c => Vector3.Distance(c.transform.position, here)))
-			if (!(c is CharacterController))
-				Console.WriteLine("  " + c.name + " at " + c.transform.position + ", " + Vector3.Distance(c.transform.position, here).ToString("F1") + " away");
-		foreach (GameObject g in Engine.Live())
-			if (g.GetComponent<TextMesh>()) Console.WriteLine("  text: " + g.GetComponent<TextMesh>().text);
+		foreach (var seen in Engine.Colliders().Select(c => new { c, away = Vector3.Distance(c.transform.position, here) }).OrderBy(s => s.away))
+			if (!(seen.c is CharacterController))
+				Console.WriteLine("  " + seen.c.name + " at " + seen.c.transform.position + ", " + seen.away.ToString("F1") + " away");
+		foreach (TextMesh text in UnityEngine.Object.FindObjectsOfType(typeof(TextMesh)))
+			Console.WriteLine("  text: " + text.text);
 	}
 }

@@ -178,9 +178,10 @@ public static class Scenes
 
 	static GameObject Shot (string name, string tag)
 	{
-		GameObject g = Solid(Art(name, null, 0, 0, tag), 0.2f, tag == "ProjectileEnemy");
+		bool enemy = tag == "ProjectileEnemy";
+		GameObject g = Solid(Art(name, null, 0, 0, tag), 0.2f, enemy);
 		var shot = Add<Projectile>(g);
-		shot.enemyProjectile = tag == "ProjectileEnemy";
+		shot.enemyProjectile = enemy;
 		shot.remains = Effect<SingularFade>("Debris");
 		shot.firingEffect = Effect<SelfDestruct>("MuzzleFlash");
 		return Prefab(g);

@@ -42,19 +42,15 @@ public static class Play
 		return (LevelCreator) Object.FindObjectOfType(typeof(LevelCreator));
 	}
 
-	public static void Press (int button)
-	{
-		OuyaInput.SetButton(button, true);
-		Engine.Run(0.1f);
-		OuyaInput.SetButton(button, false);
-		Engine.Run(0.02f);
-	}
+	public static void Press (int button) { Tap(held => OuyaInput.SetButton(button, held)); }
+	public static void Key (KeyCode key) { Tap(held => Input.SetKey(key, held)); }
 
-	public static void Key (KeyCode key)
+	// Holds a button or key for 0.1 s, then lets it go.
+	static void Tap (System.Action<bool> hold)
 	{
-		Input.SetKey(key, true);
+		hold(true);
 		Engine.Run(0.1f);
-		Input.SetKey(key, false);
+		hold(false);
 		Engine.Run(0.02f);
 	}
 

@@ -59,9 +59,13 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours(survivors)) Send(b, "OnLevelWasLoaded", n);
 		}
 
-		public static void Run (float seconds)
+		// Runs the frames of that many seconds, calling afterFrame (if given) after each one.
+		public static void Run (float seconds, Action afterFrame = null)
 		{
-			for (int i = (int) Math.Round(seconds / Time.deltaTime); i > 0; i--) Frame();
+			for (int i = (int) Math.Round(seconds / Time.deltaTime); i > 0; i--) {
+				Frame();
+				if (afterFrame != null) afterFrame();
+			}
 		}
 
 		public static void Frame ()

@@ -29,19 +29,20 @@ namespace UnityEngine
 		public static void Destroy (Object obj, float t) { Engine.doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
 		public static void DontDestroyOnLoad (Object obj) { Engine.Root(obj).dontDestroy = true; }
 
+		// Scripts call this every frame while a reference is missing, so it stops at the first match.
 		public static Object FindObjectOfType (Type type)
 		{
-			Object[] found = FindObjectsOfType(type);
-			return found.Length > 0 ? found[0] : null;
+			foreach (Object found in Found(type)) return found;
+			return null;
 		}
 
-		public static Object[] FindObjectsOfType (Type type)
+		public static Object[] FindObjectsOfType (Type type) { return new List<Object>(Found(type)).ToArray(); }
+
+		static IEnumerable<Object> Found (Type type)
 		{
-			var found = new List<Object>();
 			foreach (GameObject g in Engine.Live())
 				foreach (Component c in g.components)
-					if (type.IsInstanceOfType(c) && c) found.Add(c);
-			return found.ToArray();
+					if (type.IsInstanceOfType(c) && c) yield return c;
 		}
 	}
 

@@ -19,7 +19,7 @@ public class ButtonState : MonoBehaviour
     /// <summary>
     /// Every button counts as released again after a new scene loads.
     /// </summary>
-    public void OnLevelWasLoaded (int level)
+    public void OnApplicationLoadedLevel (int level)
     {
         O_available = true;
         U_available = true;

@@ -50,11 +50,12 @@ public class Pickup : MonoBehaviour {
 		
 			activated = true;
 			
+			if (!game)
+				game = (Game) FindObjectOfType (typeof (Game));
+			
 			if (type == pickupTypes.Gem)
 			{
 				
-				// Relies on Update having found the Game already; a trigger before the first
-				// Update would have no game here.
 				game.score += pointValue;
 				
 				if (remains)

@@ -231,12 +231,13 @@ public class JobTests
 	{
 		LevelCreator level = Arena();
 		var gems = ((WallManager) level.wallManager.GetComponent(typeof(WallManager))).wallGems;
-		GameObject[] placed = { Place(gems[0], 3), Place(gems[1], 6), Place(level.supplyCrate, 9) };
+		GameObject[] placed = { Place(gems[0], 0), Place(gems[0], 3), Place(gems[1], 6), Place(level.supplyCrate, 9) };
 		Engine.Frame();
+		Assert.Equal(100, TheGame.score);
 		OuyaInput.SetAxis(OuyaController.AXIS_LS_X, 0.5f);
 		OuyaInput.SetAxis(OuyaController.AXIS_LS_Y, 0.5f);
 		Engine.Run(0.6f);
-		Assert.Equal(100, TheGame.score);
+		Assert.Equal(200, TheGame.score);
 		Assert.Equal(4, TheGame.missiles);
 		Assert.Equal(5, Game.missileSpeed + Game.missilePower + Game.projectileSpeed + Game.projectilePower);
 		Assert.DoesNotContain(placed, p => p);
@@ -368,8 +369,7 @@ public class JobTests
 		Press(O);
 		Game.health = 0;
 		Engine.Frame();
-		Click("buttonAgainO");
-		Engine.Run(0.1f);
+		Press(O);
 		Assert.Equal(gameStates.MainMenu, TheGame.state);
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.True(TheGame.score == 0 && TheGame.missiles == 3 && Game.health == 3 && Game.currentLevel == 0);

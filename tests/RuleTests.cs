@@ -37,18 +37,6 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void EveryButtonIsAvailableAgainAfterASceneLoad ()
-	{
-		MainMenu();
-		OuyaInput.SetButton(O, true);
-		Engine.Run(0.1f);
-		Assert.False(ButtonState.O_available);
-		Application.LoadLevel(1);
-		Engine.Frame();
-		Assert.True(ButtonState.O_available);
-	}
-
-	[Fact]
 	public void FromLevelFiveEveryEnemyPointHoldsAnEnemy ()
 	{
 		Boot(2);

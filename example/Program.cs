@@ -49,7 +49,10 @@ public static class Program
 			KeyCode key = (KeyCode) Enum.Parse(typeof(KeyCode), word[1], true);
 			Tap(held => Input.SetKey(key, held));
 		} else if (command == "click") {
+			// The frame that takes the click still draws the old screen, so the screen is printed
+			// only once the same frames as after a button have run.
 			GUI.Click(string.Join(" ", word.Skip(1)));
+			Engine.Run(0.1f);
 			Run(0.02f);
 		} else if (command == "seed") {
 			UnityEngine.Random.seed = int.Parse(word[1]);
@@ -79,16 +82,25 @@ public static class Program
 		lastScreen = screen;
 	}
 
-	// The renderer's stand-in: where the player is, and each thing that can be touched, nearest first.
+	// The renderer's stand-in: where the player is, its ship and colour, the music's volume, and each
+	// thing that can be touched, nearest first, with its colour.
 	static void Look ()
 	{
 		var player = (Player) UnityEngine.Object.FindObjectOfType(typeof(Player));
 		Vector3 here = player ? player.transform.position : Vector3.zero;
-		Console.WriteLine("Player at " + here + (player && player.ship.activeSelf ? "" : " (no ship)"));
+		Console.WriteLine("Player at " + here + (player && player.ship.activeSelf ? ", ship " + player.ship.name + ", " + Colour(player.ship.renderer) : " (no ship)"));
+		var music = (SoundSource) UnityEngine.Object.FindObjectOfType(typeof(SoundSource));
+		if (music) Console.WriteLine("Music volume " + music.audio.volume);
 		foreach (var seen in Engine.Colliders().Select(c => new { c, away = Vector3.Distance(c.transform.position, here) }).OrderBy(s => s.away))
 			if (!(seen.c is CharacterController))
-				Console.WriteLine("  " + seen.c.name + " at " + seen.c.transform.position + ", " + seen.away.ToString("F1") + " away");
+				Console.WriteLine("  " + seen.c.name + " at " + seen.c.transform.position + ", " + seen.away.ToString("F1") + " away" + (seen.c.renderer ? ", " + Colour(seen.c.renderer) : ""));
 		foreach (TextMesh text in UnityEngine.Object.FindObjectsOfType(typeof(TextMesh)))
 			Console.WriteLine("  text: " + text.text);
+	}
+
+	static string Colour (Renderer shown)
+	{
+		Color c = shown.material.color;
+		return string.Format("colour ({0:F2}, {1:F2}, {2:F2})", c.r, c.g, c.b);
 	}
 }

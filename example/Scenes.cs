@@ -88,6 +88,8 @@ public static class Scenes
 		Obj("ObjectPoint", null, 8, -8, "CreationPointObject");
 		Obj("ObjectPoint", null, -8, -8, "CreationPointObject");
 		Art("Floor", null, 0, 0, "Floor", -1);
+		Solid(Art("Wall", null, -4, 4, "WallStatic"), 1);
+		Solid(Art("Wall", null, 4, -4, "WallStatic"), 1);
 		Player(Obj("Player", null, 0, 0, "Player"));
 		Add<LevelEnder>(Solid(Art("LevelEnder", null, 4, 4, "LevelEnder"), 1, true));
 	}

@@ -39,6 +39,9 @@ public class Laser : MonoBehaviour {
 			if (laser){
 				laser.SetActive(!laser.activeSelf);	
 			}
+			if (laserPreWarm){
+				laserPreWarm.SetActive(false);
+			}
 		
 			yield return new WaitForSeconds(interval);
 			isCycling = false;

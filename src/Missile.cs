@@ -16,6 +16,8 @@ public class Missile : MonoBehaviour {
 	ArrayList wallElementsInReach;
 	ArrayList enemiesInReach;
 	
+	bool activated = false;
+	
 	void Awake ()
 	{
 		
@@ -75,6 +77,11 @@ public class Missile : MonoBehaviour {
 	/// </summary>
 	void SelfDestruct ()
 	{
+		
+		// A second wall touched in the same step calls this again before Destroy takes effect.
+		if (activated)
+			return;
+		activated = true;
 		
 		// Checks the Player for Damage
 		

@@ -65,7 +65,6 @@ public class Player : MonoBehaviour {
 		if (Application.loadedLevel == 1){
 			currentModel = Random.Range(0,this.models.Length);
 			currentColor = Random.Range(0,this.colors.Length);
-			this.RandomizeColor();
 			gameCamera.transform.position = menuCamera.transform.position;
 			gameCamera.transform.rotation = menuCamera.transform.rotation;
 		}
@@ -79,6 +78,9 @@ public class Player : MonoBehaviour {
 		}
 		
 		this.SetShip(currentModel);
+		if (Application.loadedLevel == 1){
+			this.RandomizeColor();
+		}
 		
 		menuCamera.enabled = false;
 		

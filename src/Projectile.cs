@@ -10,6 +10,7 @@ public class Projectile : MonoBehaviour {
 	public GameObject firingEffect;// fire splash
 	public bool enemyProjectile = false;
 	private Game game;//need to know if game running
+	private bool activated = false;//set by the first SelfDestruct
 
 	public Projectile(){
 		speed = 5f;
@@ -43,6 +44,8 @@ public class Projectile : MonoBehaviour {
 	}
 	
 	public void SelfDestruct(){
+	if(activated) return;//a second wall in the same step
+	activated = true;
     if(remains) Instantiate(remains, transform.position, transform.rotation);//create debris
 	Destroy(gameObject, 0.0f);
 	}

@@ -52,12 +52,11 @@ public class Gui : MonoBehaviour
 		// Game may be created after this object or replaced by a scene load, so the reference is
 		// looked up again while it is missing.
 		if(!game)
-			game = ((Game)(FindObjectOfType(typeof(Game))));
+			game = (Game) FindObjectOfType(typeof(Game));
 	}
 	
 	public virtual void OnGUI()
 	{
-		Gui thisScope = this;
 		// The counter wraps at 100 so it never overflows; being even, the wrap keeps the odd/even
 		// alternation intact.
 		index += 1;
@@ -78,66 +77,66 @@ public class Gui : MonoBehaviour
 		}
 		// Font sizes are set before any widget is drawn so the first frame already uses scaled
 		// text.
-		thisScope.AdaptToScreen();
+		AdaptToScreen();
 		// Nothing is drawn until a Game object exists.
 		if(game)
 		{
-			gameStates cse = ((gameStates)game.state);
-			if(cse == gameStates.MainMenu)
+			gameStates currentState = game.state;
+			if(currentState == gameStates.MainMenu)
 			{
-				thisScope.DisplayMainMenu();
+				DisplayMainMenu();
 			}
-			else if(cse == gameStates.SelectShip)
+			else if(currentState == gameStates.SelectShip)
 			{
-				thisScope.DisplaySelectShip();
+				DisplaySelectShip();
 			}
-			else if(cse == gameStates.SelectColor)
+			else if(currentState == gameStates.SelectColor)
 			{
-				thisScope.DisplaySelectColor();
+				DisplaySelectColor();
 			}
-			else if(cse == gameStates.SelectName)
+			else if(currentState == gameStates.SelectName)
 			{
-				thisScope.DisplaySelectName();
+				DisplaySelectName();
 			}
-			else if(cse == gameStates.Highscores)
+			else if(currentState == gameStates.Highscores)
 			{
-				thisScope.DisplayHighscores();
+				DisplayHighscores();
 			}
-			else if(cse == gameStates.InGame)
+			else if(currentState == gameStates.InGame)
 			{
-				thisScope.DisplayInGame();
+				DisplayInGame();
 			}
-			else if(cse == gameStates.LevelComplete)
+			else if(currentState == gameStates.LevelComplete)
 			{
-				thisScope.DisplayLevelComplete();
+				DisplayLevelComplete();
 			}
-			else if(cse == gameStates.GameOver)
+			else if(currentState == gameStates.GameOver)
 			{
-				thisScope.DisplayGameOver();
+				DisplayGameOver();
 			}
-			else if(cse == gameStates.Paused)
+			else if(currentState == gameStates.Paused)
 			{
-				thisScope.DisplayPaused();
+				DisplayPaused();
 			}
-			else if(cse == gameStates.Loading)
+			else if(currentState == gameStates.Loading)
 			{
-				thisScope.DisplayLoading();
+				DisplayLoading();
 			}
-			else if(cse == gameStates.LevelIntro)
+			else if(currentState == gameStates.LevelIntro)
 			{
-				thisScope.DisplayLevelIntro();
+				DisplayLevelIntro();
 			}
-			else if(cse == gameStates.Credits)
+			else if(currentState == gameStates.Credits)
 			{
-				thisScope.DisplayCredits();
+				DisplayCredits();
 			}
-			else if(cse == gameStates.BuyGame)
+			else if(currentState == gameStates.BuyGame)
 			{
-				thisScope.DisplayBuyGame();
+				DisplayBuyGame();
 			}
-			else if(cse == gameStates.Title)
+			else if(currentState == gameStates.Title)
 			{
-				thisScope.DisplayTitle();		
+				DisplayTitle();		
 			}
 		}
 	}
@@ -146,182 +145,172 @@ public class Gui : MonoBehaviour
 	
 	private void DisplayMainMenu()
 	{
-		Gui thisScope = this;
-		GUI.Label(thisScope.RectAdapt(30,10,900,450),thisScope.header);
+		GUI.Label(RectAdapt(30,10,900,450),header);
 		// Horizontal offsets use mH and vertical ones mV to pull buttons in from the edges;
 		// right-side buttons subtract mH, left-side ones add it.
-		if(GUI.Button(thisScope.RectAdapt(700 - mH,530 - mV,250,100),thisScope.buttonStartO))
+		if(GUI.Button(RectAdapt(700 - mH,530 - mV,250,100),buttonStartO))
 		{
-			thisScope.SwitchStateForward(gameStates.SelectShip);
+			SwitchStateForward(gameStates.SelectShip);
 		}
-		if(GUI.Button(thisScope.RectAdapt(10 + mH,530 - mV,250,100),thisScope.buttonHighscoresU))
+		if(GUI.Button(RectAdapt(10 + mH,530 - mV,250,100),buttonHighscoresU))
 		{
-			thisScope.SwitchStateForward(gameStates.Highscores);
+			SwitchStateForward(gameStates.Highscores);
 		}
-		if(GUI.Button(thisScope.RectAdapt(10 + mH,420 - mV,250,100),thisScope.buttonAboutY))
+		if(GUI.Button(RectAdapt(10 + mH,420 - mV,250,100),buttonAboutY))
 		{
-			thisScope.SwitchStateForward(gameStates.Credits);
+			SwitchStateForward(gameStates.Credits);
 		}
 	}
 	
 	private void DisplaySelectShip()
 	{
-		Gui thisScope = this;
-		GUI.Label(thisScope.RectAdapt(280,70,400,100),"Select your ship!");
-		if(GUI.Button(thisScope.RectAdapt(700 - mH,530 - mV,250,100),thisScope.buttonContinueO))
+		GUI.Label(RectAdapt(280,70,400,100),"Select your ship!");
+		if(GUI.Button(RectAdapt(700 - mH,530 - mV,250,100),buttonContinueO))
 		{
-			thisScope.SwitchStateForward(gameStates.SelectColor);
+			SwitchStateForward(gameStates.SelectColor);
 		}
-		if(GUI.Button(thisScope.RectAdapt(10 + mH,275,50,100),thisScope.arrowLeft))
+		if(GUI.Button(RectAdapt(10 + mH,275,50,100),arrowLeft))
 		{
-			thisScope.CycleModel(- 1);
+			CycleModel(- 1);
 		}
-		if(GUI.Button(thisScope.RectAdapt(900 - mH,275,50,100),thisScope.arrowRight))
+		if(GUI.Button(RectAdapt(900 - mH,275,50,100),arrowRight))
 		{
-			thisScope.CycleModel(1);
+			CycleModel(1);
 		}
-		if(GUI.Button(thisScope.RectAdapt(10 + mH,530 - mV,250,100),thisScope.buttonBackA))
+		if(GUI.Button(RectAdapt(10 + mH,530 - mV,250,100),buttonBackA))
 		{
-			thisScope.SwitchStateBackward(gameStates.MainMenu);
+			SwitchStateBackward(gameStates.MainMenu);
 		}
 		string text = "COPPERHEAD";
 		// Any model other than 1 is shown with the first name.
-		if(((Game)(Game.FindObjectOfType(typeof(Game)))).GetPlayer().currentModel == 1)
+		if(((Game) FindObjectOfType(typeof(Game))).GetPlayer().currentModel == 1)
 		{
 			text = "BARRACUDA";
 		}
-		GUI.Label(thisScope.RectAdapt(280,500,400,200),text);
+		GUI.Label(RectAdapt(280,500,400,200),text);
 	}
 	
 	private void DisplaySelectColor()
 	{
-		Gui thisScope = this;
-		GUI.Label(thisScope.RectAdapt(280,70,400,100),"Chose a color!");
-		if(GUI.Button(thisScope.RectAdapt(700 - mH,530 - mV,250,100),thisScope.buttonContinueO))
+		GUI.Label(RectAdapt(280,70,400,100),"Chose a color!");
+		if(GUI.Button(RectAdapt(700 - mH,530 - mV,250,100),buttonContinueO))
 		{
-			thisScope.SwitchStateForward(gameStates.SelectName);
+			SwitchStateForward(gameStates.SelectName);
 			// The coroutine is started on this object, so it runs under this persistent component.
-			thisScope.StartCoroutine(game.NewName(false));
+			StartCoroutine(game.NewName(false));
 		}
-		if(GUI.Button(thisScope.RectAdapt(10 + mH,530 - mV,250,100),thisScope.buttonBackA))
+		if(GUI.Button(RectAdapt(10 + mH,530 - mV,250,100),buttonBackA))
 		{
-			thisScope.SwitchStateBackward(gameStates.SelectShip);
+			SwitchStateBackward(gameStates.SelectShip);
 		}
-		if(GUI.Button(thisScope.RectAdapt(10 + mH,275,50,100),thisScope.arrowLeft))
+		if(GUI.Button(RectAdapt(10 + mH,275,50,100),arrowLeft))
 		{
-			thisScope.CycleColor(- 1);
+			CycleColor(- 1);
 		}
-		if(GUI.Button(thisScope.RectAdapt(900 - mH,275,50,100),thisScope.arrowRight))
+		if(GUI.Button(RectAdapt(900 - mH,275,50,100),arrowRight))
 		{
-			thisScope.CycleColor(1);
+			CycleColor(1);
 		}
-		if(GUI.Button(thisScope.RectAdapt(355,530 - mV,250,100),thisScope.buttonCycleShadeU))
+		if(GUI.Button(RectAdapt(355,530 - mV,250,100),buttonCycleShadeU))
 		{
-		    thisScope.RandomizeColor();
+		    RandomizeColor();
 		}
 	}
 	
 	private void DisplaySelectName()
 	{
-		Gui thisScope = this;
-		GUI.Label(thisScope.RectAdapt(280,70,400,100),"What's your name?");
-		GUI.Label(thisScope.RectAdapt(160,500 - mV,640,200),game.playerName);
-		if(GUI.Button(thisScope.RectAdapt(10 + mH,275,50,100),thisScope.arrowLeft))
+		GUI.Label(RectAdapt(280,70,400,100),"What's your name?");
+		GUI.Label(RectAdapt(160,500 - mV,640,200),game.playerName);
+		if(GUI.Button(RectAdapt(10 + mH,275,50,100),arrowLeft))
 		{
 			// Both arrows request a new name the same way, so either direction just produces
 			// another name.
-			thisScope.StartCoroutine(game.NewName(true));
+			StartCoroutine(game.NewName(true));
 		}
-		if(GUI.Button(thisScope.RectAdapt(900 - mH,275,50,100),thisScope.arrowRight))
+		if(GUI.Button(RectAdapt(900 - mH,275,50,100),arrowRight))
 		{
-			thisScope.StartCoroutine(game.NewName(true));
+			StartCoroutine(game.NewName(true));
 		}
-		if(GUI.Button(thisScope.RectAdapt(700 - mH,530 - mV,250,100),thisScope.buttonLetsGoO))
+		if(GUI.Button(RectAdapt(700 - mH,530 - mV,250,100),buttonLetsGoO))
 		{
 			game.StartGame();
 		}
-		if(GUI.Button(thisScope.RectAdapt(10 + mH,530 - mV,250,100),thisScope.buttonBackA))
+		if(GUI.Button(RectAdapt(10 + mH,530 - mV,250,100),buttonBackA))
 		{
-			thisScope.SwitchStateBackward(gameStates.SelectColor);
+			SwitchStateBackward(gameStates.SelectColor);
 		}
 	}
 	
 	private void DisplayHighscores()
 	{
-		Gui thisScope = this;
-		thisScope.DisplayHighScoreList();
-		if(GUI.Button(thisScope.RectAdapt(10 + mH,530 - mV,250,100),thisScope.buttonBackA))
+		DisplayHighScoreList();
+		if(GUI.Button(RectAdapt(10 + mH,530 - mV,250,100),buttonBackA))
 		{
-			thisScope.SwitchStateBackward(gameStates.MainMenu);
+			SwitchStateBackward(gameStates.MainMenu);
 		}
 	}
 	
 	private void DisplayInGame()
 	{
-		Gui thisScope = this;
-		thisScope.DisplayHealth();
-		GUI.Label(thisScope.RectAdapt(750 - mH,10 + mV,200,50),"Score: " + game.score);
-		GUI.Box(thisScope.RectAdapt(200 + mH,10 + mV,368,100),game.playerName,thisScope.boxStyleName);
-		GUI.Label(thisScope.RectAdapt(10 + mH,455 - mV,200,100),thisScope.buttonMissileL2);
-		GUI.Label(thisScope.RectAdapt(750 - mH,455 - mV,200,100),thisScope.buttonFireR2);
+		DisplayHealth();
+		GUI.Label(RectAdapt(750 - mH,10 + mV,200,50),"Score: " + game.score);
+		GUI.Box(RectAdapt(200 + mH,10 + mV,368,100),game.playerName,boxStyleName);
+		GUI.Label(RectAdapt(10 + mH,455 - mV,200,100),buttonMissileL2);
+		GUI.Label(RectAdapt(750 - mH,455 - mV,200,100),buttonFireR2);
 		// Trailing blank lines leave space inside the box for the missile icon and count drawn
 		// over it.
-		GUI.Box(thisScope.RectAdapt(10 + mH,510 - mV,150,120),("\nSpeed: " + Game.missileSpeed) + "\nStrength: " + Game.missilePower + "\n\n\n");
-		GUI.Label(thisScope.RectAdapt(45 + mH,580 - mV,40,40),thisScope.iconMissile);
-		GUI.Label(thisScope.RectAdapt(70 + mH,580 - mV,50,120),"x" + game.missiles);
-		GUI.Box(thisScope.RectAdapt(800 - mH,510 - mV,150,120),("\nSpeed: " + Game.projectileSpeed) + "\nStrength: " + Game.projectilePower + "\n\n\n");
-		GUI.Label(thisScope.RectAdapt(855 - mH,580 - mV,40,40),thisScope.iconProjectile);
+		GUI.Box(RectAdapt(10 + mH,510 - mV,150,120),("\nSpeed: " + Game.missileSpeed) + "\nStrength: " + Game.missilePower + "\n\n\n");
+		GUI.Label(RectAdapt(45 + mH,580 - mV,40,40),iconMissile);
+		GUI.Label(RectAdapt(70 + mH,580 - mV,50,120),"x" + game.missiles);
+		GUI.Box(RectAdapt(800 - mH,510 - mV,150,120),("\nSpeed: " + Game.projectileSpeed) + "\nStrength: " + Game.projectilePower + "\n\n\n");
+		GUI.Label(RectAdapt(855 - mH,580 - mV,40,40),iconProjectile);
 	}
 	
 	private void DisplayLevelComplete()
 	{
-		Gui thisScope = this;
-		GUI.Label(thisScope.RectAdapt(280,200,400,100),"Sub-Level Complete!");
+		GUI.Label(RectAdapt(280,200,400,100),"Sub-Level Complete!");
 		if(game.gotHealth)
 		{
-			GUI.Label(thisScope.RectAdapt(280,440 - mV,400,100),"Completion-Bonus:\n+1 Health");
+			GUI.Label(RectAdapt(280,440 - mV,400,100),"Completion-Bonus:\n+1 Health");
 		}
 		// "F2" shows two decimals, e.g. 12.3456 displays as "12.35s".
-		GUI.Label(thisScope.RectAdapt(10 + mH,10 + mV,200,50),"Time: " + game.timer.ToString("F2") + "s");
-		GUI.Label(thisScope.RectAdapt(750 - mH,10 + mV,200,50),"Score: " + game.score);
-		GUI.Box(thisScope.RectAdapt(200 + mH,10 + mV,368,100),game.playerName,thisScope.boxStyleName);
-		if(GUI.Button(thisScope.RectAdapt(700 - mH,530 - mV,250,100),thisScope.buttonContinueO))
+		GUI.Label(RectAdapt(10 + mH,10 + mV,200,50),"Time: " + game.timer.ToString("F2") + "s");
+		GUI.Label(RectAdapt(750 - mH,10 + mV,200,50),"Score: " + game.score);
+		GUI.Box(RectAdapt(200 + mH,10 + mV,368,100),game.playerName,boxStyleName);
+		if(GUI.Button(RectAdapt(700 - mH,530 - mV,250,100),buttonContinueO))
 		{
-			thisScope.StartCoroutine(game.LoadNextLevel());
+			StartCoroutine(game.LoadNextLevel());
 		}
 	}
 	
 	private void DisplayGameOver()
 	{
-		Gui thisScope = this;
-		GUI.Label(thisScope.RectAdapt(10 + mH,10 + mV,200,50),"Time: " + game.timer.ToString("F2") + "s");
-		GUI.Label(thisScope.RectAdapt(750 - mH,10 + mV,200,50),"Score: " + game.score);
-		GUI.Box(thisScope.RectAdapt(200 + mH,10 + mV,368,100),game.playerName,thisScope.boxStyleName);
-		GUI.Label(thisScope.RectAdapt(280,200,400,100),"Oh no, you are dead");
-		GUI.Label(thisScope.RectAdapt(280,440,400,200),("But you got a score of " + game.score) + "!\nAwesome!");
-		if(GUI.Button(thisScope.RectAdapt(700 - mH,530 - mV,250,100),thisScope.buttonAgainO))
+		GUI.Label(RectAdapt(10 + mH,10 + mV,200,50),"Time: " + game.timer.ToString("F2") + "s");
+		GUI.Label(RectAdapt(750 - mH,10 + mV,200,50),"Score: " + game.score);
+		GUI.Box(RectAdapt(200 + mH,10 + mV,368,100),game.playerName,boxStyleName);
+		GUI.Label(RectAdapt(280,200,400,100),"Oh no, you are dead");
+		GUI.Label(RectAdapt(280,440,400,200),("But you got a score of " + game.score) + "!\nAwesome!");
+		if(GUI.Button(RectAdapt(700 - mH,530 - mV,250,100),buttonAgainO))
 		{
-			thisScope.StartCoroutine(game.LoadMenu());
+			StartCoroutine(game.LoadMenu());
 		}
-		if(GUI.Button(thisScope.RectAdapt(10 + mH,530 - mV,250,100),thisScope.buttonHighscoresU))
+		if(GUI.Button(RectAdapt(10 + mH,530 - mV,250,100),buttonHighscoresU))
 		{
-			thisScope.StartCoroutine(game.LoadHighScores());
+			StartCoroutine(game.LoadHighScores());
 		}
 	}
 	
 	private void DisplayLoading()
 	{
-		Gui thisScope = this;
-		GUI.Label(thisScope.RectAdapt(180,220,600,200),game.loadingMessage);
+		GUI.Label(RectAdapt(180,220,600,200),game.loadingMessage);
 	}
 	
 	private void DisplayPaused()
 	{
-		Gui thisScope = this;
-		GUI.Label(thisScope.RectAdapt(280,200,400,100),"- pausing -");
-		if(GUI.Button(thisScope.RectAdapt(700 - mH,530 - mV,250,100),thisScope.buttonContinueO))
+		GUI.Label(RectAdapt(280,200,400,100),"- pausing -");
+		if(GUI.Button(RectAdapt(700 - mH,530 - mV,250,100),buttonContinueO))
 		{
-			thisScope.StartCoroutine(game.PauseGame());
+			StartCoroutine(game.PauseGame());
 		}
 	}
 	
@@ -335,24 +324,22 @@ public class Gui : MonoBehaviour
 	
 	private void DisplayCredits()
 	{
-		Gui thisScope = this;
-		GUI.Label(thisScope.RectAdapt(160,70,640,100),"Created by Jane Doe\n(www.maker.example)");
-		GUI.Label(thisScope.RectAdapt(160,180,640,100),"Music by John Roe\n(www.music.example)");
-		GUI.Label(thisScope.RectAdapt(160,290,640,100),"Unibody 8 by Underware\n(www.underware.nl)");
-		GUI.Label(thisScope.RectAdapt(160,400,640,100),"iTween by Sam Poe\n(www.tween.example)");
-		GUI.Label(thisScope.RectAdapt(160,510,640,100),"Button Graphics by Alex Moe");
-		if(GUI.Button(thisScope.RectAdapt(10 + mH,530 - mV,250,100),thisScope.buttonBackA))
+		GUI.Label(RectAdapt(160,70,640,100),"Created by Jane Doe\n(www.maker.example)");
+		GUI.Label(RectAdapt(160,180,640,100),"Music by John Roe\n(www.music.example)");
+		GUI.Label(RectAdapt(160,290,640,100),"Unibody 8 by Underware\n(www.underware.nl)");
+		GUI.Label(RectAdapt(160,400,640,100),"iTween by Sam Poe\n(www.tween.example)");
+		GUI.Label(RectAdapt(160,510,640,100),"Button Graphics by Alex Moe");
+		if(GUI.Button(RectAdapt(10 + mH,530 - mV,250,100),buttonBackA))
 		{
-			thisScope.SwitchStateBackward(gameStates.MainMenu);
+			SwitchStateBackward(gameStates.MainMenu);
 		}
 	}
 	
 	private void DisplayBuyGame()
 	{
-		Gui thisScope = this;
-		if(GUI.Button(thisScope.RectAdapt(10 + mH,530,250,100),thisScope.buttonBackA))
+		if(GUI.Button(RectAdapt(10 + mH,530,250,100),buttonBackA))
 		{
-			thisScope.SwitchStateBackward(gameStates.MainMenu);
+			SwitchStateBackward(gameStates.MainMenu);
 		}
 	}
 
@@ -371,50 +358,48 @@ public class Gui : MonoBehaviour
 				game.hasAdaptedToScreen = true;
 				// Sizes scale with width from the 960 design width, e.g. 20 at 1920 wide becomes
 				// 40; integer division rounds down.
-				GUI.skin.box.fontSize = ((int)((12 * Screen.width) / 960));
-				GUI.skin.button.fontSize = ((int)((20 * Screen.width) / 960));
-				GUI.skin.label.fontSize = ((int)((20 * Screen.width) / 960));
-				boxStyleName.fontSize = ((int)((12 * Screen.width) / 960));
+				GUI.skin.box.fontSize = 12 * Screen.width / 960;
+				GUI.skin.button.fontSize = 20 * Screen.width / 960;
+				GUI.skin.label.fontSize = 20 * Screen.width / 960;
+				boxStyleName.fontSize = 12 * Screen.width / 960;
 			}
 		}
 	}
 
 	private void DisplayHealth()
 	{
-		Gui thisScope = this;
 		// Up to three hearts are drawn side by side 60 units apart; beyond that one heart with a
 		// count keeps the row short.
 		if(Game.health <= 3)
 		{
 			for(int i = 0; i < Game.health; i++)
 			{
-				GUI.Label(thisScope.RectAdapt(10 + mH + 60 * i,10 + mV,50,50),thisScope.heart);
+				GUI.Label(RectAdapt(10 + mH + 60 * i,10 + mV,50,50),heart);
 			}
 		}
 		else
 		{
-			GUI.Label(thisScope.RectAdapt(10 + mH,10 + mV,50,50),thisScope.heart);
-			GUI.Label(thisScope.RectAdapt(70 + mH,10 + mV,50,50),"x" + Game.health);
+			GUI.Label(RectAdapt(10 + mH,10 + mV,50,50),heart);
+			GUI.Label(RectAdapt(70 + mH,10 + mV,50,50),"x" + Game.health);
 		}
 	}
 	
 	private void DisplayHighScoreList()
 	{
-		Gui thisScope = this;
 		int amountOfHighscores = game.localHighScorePoints.length;
 		// At most seven entries fit on screen at 60 units per row.
 		if(amountOfHighscores > 7)
 		{
 			amountOfHighscores = 7;
 		}
-		float yOffset = 10 + mV;
+		int yOffset = 10 + mV;
 		for(int i = 0; i < amountOfHighscores; i++)
 		{
-			GUI.Box(thisScope.RectAdapt(160,((int)(yOffset + 60 * i)),50,50),string.Empty + (i + 1) + ".");
+			GUI.Box(RectAdapt(160,yOffset + 60 * i,50,50),(i + 1) + ".");
 			// Names are read at the same index as points, so the names list must be at least as
 			// long as the points list.
-			GUI.Box(thisScope.RectAdapt(220,((int)(yOffset + 60 * i)),470,50),((object)(game.localHighScoreNames[i])).ToString());
-			GUI.Box(thisScope.RectAdapt(700,((int)(yOffset + 60 * i)),100,50),((object)(game.localHighScorePoints[i])).ToString());
+			GUI.Box(RectAdapt(220,yOffset + 60 * i,470,50),game.localHighScoreNames[i].ToString());
+			GUI.Box(RectAdapt(700,yOffset + 60 * i,100,50),game.localHighScorePoints[i].ToString());
 		}
 	}
 	
@@ -450,6 +435,6 @@ public class Gui : MonoBehaviour
 	{
 		// Multiplies before dividing so integer division loses little, e.g. x=480 at 1920 wide
 		// gives 960; a 960x640 screen maps one to one.
-		return new Rect((float)(x * Screen.width / 960),(float)(y * Screen.height / 640),(float)(width * Screen.width / 960),(float)(height * Screen.height / 640));
+		return new Rect(x * Screen.width / 960,y * Screen.height / 640,width * Screen.width / 960,height * Screen.height / 640);
 	}
 }

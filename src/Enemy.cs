@@ -89,8 +89,6 @@ public class Enemy : MonoBehaviour {
 			display.transform.LookAt (player.transform.position);
 			Vector3 displayAngles = display.transform.localEulerAngles;
 			displayAngles.x = 0;
-			display.transform.localEulerAngles = displayAngles;
-			displayAngles = display.transform.localEulerAngles;
 			displayAngles.z = 0;
 			display.transform.localEulerAngles = displayAngles;
 			
@@ -99,8 +97,6 @@ public class Enemy : MonoBehaviour {
 				eye.transform.LookAt (player.transform.position);
 				Vector3 eyeAngles = eye.transform.localEulerAngles;
 				eyeAngles.x = 0;
-				eye.transform.localEulerAngles = eyeAngles;
-				eyeAngles = eye.transform.localEulerAngles;
 				eyeAngles.z = 0;
 				eye.transform.localEulerAngles = eyeAngles;
 			}
@@ -186,8 +182,6 @@ public class Enemy : MonoBehaviour {
 				targettingRing.transform.LookAt (player.transform.position);
 				Vector3 ringAngles = targettingRing.transform.localEulerAngles;
 				ringAngles.x = 0;
-				targettingRing.transform.localEulerAngles = ringAngles;
-				ringAngles = targettingRing.transform.localEulerAngles;
 				ringAngles.z = 0;
 				targettingRing.transform.localEulerAngles = ringAngles;
 				

@@ -225,9 +225,8 @@ public class Game : MonoBehaviour
 	}
     
     public void SubmitHighscore () {
-        int currentIndex = 0;
         // Reads 0 when nothing has been saved yet, so the first score is stored at index 001.
-        currentIndex = PlayerPrefs.GetInt("numberOfScores");
+        int currentIndex = PlayerPrefs.GetInt("numberOfScores");
         
         int nextIndex = currentIndex + 1;
         
@@ -273,7 +272,6 @@ public class Game : MonoBehaviour
         
         // Add the ten highest scores to this session's top ten
         for (int j = 0; j < 10 ; j++) {
-            string highestName = "";
             int highestScore = 0;
             string highestNextName = "";
             int highestIndex = -1;
@@ -346,7 +344,7 @@ public class Game : MonoBehaviour
 	
 	public void RandomizeColor () {
 		player.RandomizeColor();
-			PlayBlipCheck();
+		PlayBlipCheck();
 	}
 	
 	public void CycleModel (int direction) {
@@ -372,27 +370,27 @@ public class Game : MonoBehaviour
 	}
     
 	void CustomizeName () {
-		// Stick axis 0 of controller 0 counts only at 0.3 or more, or at -0.3 or less. NewName's
+		// The left stick's x axis counts only at 0.3 or more, or at -0.3 or less. NewName's
 		// own cooldown limits how fast names change.
-		if (!(OuyaSDK.OuyaInput.GetAxis(0, 0) < 0.3f))
+		if (OuyaSDK.OuyaInput.GetAxis(OuyaSDK.OuyaController.PLAYER_1, OuyaSDK.OuyaController.AXIS_LS_X) >= 0.3f)
             StartCoroutine(NewName(true));
-		else if (!(OuyaSDK.OuyaInput.GetAxis(0, 0) > -0.3f))
+		else if (OuyaSDK.OuyaInput.GetAxis(OuyaSDK.OuyaController.PLAYER_1, OuyaSDK.OuyaController.AXIS_LS_X) <= -0.3f)
             StartCoroutine(NewName(true));
 	}
 	
 	void CustomizeCube () {
 		// A positive deflection steps the model by -1 and a negative one by +1. CustomizeColor
 		// uses the same mapping.
-		if (!(OuyaSDK.OuyaInput.GetAxis(0, 0) < 0.3f))
+		if (OuyaSDK.OuyaInput.GetAxis(OuyaSDK.OuyaController.PLAYER_1, OuyaSDK.OuyaController.AXIS_LS_X) >= 0.3f)
 			CycleModel(-1);
-		else if (!(OuyaSDK.OuyaInput.GetAxis(0, 0) > -0.3f))
+		else if (OuyaSDK.OuyaInput.GetAxis(OuyaSDK.OuyaController.PLAYER_1, OuyaSDK.OuyaController.AXIS_LS_X) <= -0.3f)
 			CycleModel(1);
 	}
 	
 	void CustomizeColor () {
-		if (!(OuyaSDK.OuyaInput.GetAxis(0, 0) < 0.3f))
+		if (OuyaSDK.OuyaInput.GetAxis(OuyaSDK.OuyaController.PLAYER_1, OuyaSDK.OuyaController.AXIS_LS_X) >= 0.3f)
 			CycleColor(-1);
-		else if (!(OuyaSDK.OuyaInput.GetAxis(0, 0) > -0.3f))
+		else if (OuyaSDK.OuyaInput.GetAxis(OuyaSDK.OuyaController.PLAYER_1, OuyaSDK.OuyaController.AXIS_LS_X) <= -0.3f)
 			CycleColor(1);
 	}
 	
@@ -491,8 +489,5 @@ public class Game : MonoBehaviour
 			if (ButtonState.U_available && OuyaSDK.OuyaInput.GetButton(0, OuyaSDK.OuyaController.BUTTON_U))
 				SwitchStateBackward(gameStates.MainMenu);
 		}
-	}
-	
-	public void Main () {
 	}
 }

@@ -13,7 +13,4 @@ public class GameController : MonoBehaviour
 			Instantiate(gamePrefab);
 		}
 	}
-	
-	public void Main () {
-	}
 }

@@ -21,9 +21,4 @@ public class GuiController : MonoBehaviour
 			Instantiate(guiPrefab);
 		}
 	}
-	
-	static GuiController()
-	{
-		guiActive = false;
-	}
 }

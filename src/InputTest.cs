@@ -25,8 +25,7 @@ public class InputTest : MonoBehaviour
 
 	public virtual void Update()
 	{
-		//99 is the Index for the U button
-		if(OuyaSDK.OuyaInput.GetButtonDown(0,99))
+		if(OuyaSDK.OuyaInput.GetButtonDown(0,OuyaController.BUTTON_U))
 		{
 			state01 = true;
 		}
@@ -34,8 +33,7 @@ public class InputTest : MonoBehaviour
 		{
 			state01 = false;
 		}
-		//96 is the Index for the O button
-		if(OuyaSDK.OuyaInput.GetButton(0,96))
+		if(OuyaSDK.OuyaInput.GetButton(0,OuyaController.BUTTON_O))
 		{
 			state02 = true;
 		}
@@ -47,8 +45,8 @@ public class InputTest : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		GUI.Box(new Rect((float)(410),(float)(120),(float)(100),(float)(100)),"U " + state01);
-		GUI.Box(new Rect((float)(410),(float)(10),(float)(100),(float)(100)),"O " + state02);
-		GUI.Box(new Rect((float)(410),(float)(230),(float)(100),(float)(100)),string.Empty + state03);
+		GUI.Box(new Rect(410,120,100,100),"U " + state01);
+		GUI.Box(new Rect(410,10,100,100),"O " + state02);
+		GUI.Box(new Rect(410,230,100,100),state03.ToString());
 	}
 }

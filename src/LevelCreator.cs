@@ -96,8 +96,7 @@ public class LevelCreator : MonoBehaviour {
 		yield return null;
 		
 		
-		GameObject[] creationPointsObject = null; 
-		creationPointsObject = GameObject.FindGameObjectsWithTag("CreationPointObject");
+		GameObject[] creationPointsObject = GameObject.FindGameObjectsWithTag("CreationPointObject");
 
 		
 		// One object point is set aside for the supply crate before the other points are filled.
@@ -116,8 +115,7 @@ public class LevelCreator : MonoBehaviour {
 			}
 		}
 		
-		GameObject[] creationPointsEnemies = null;
-		creationPointsEnemies = GameObject.FindGameObjectsWithTag("CreationPointEnemy");
+		GameObject[] creationPointsEnemies = GameObject.FindGameObjectsWithTag("CreationPointEnemy");
 		
 		foreach (GameObject creationPointEnemies in creationPointsEnemies){
 			if (this.enemies.Length > 0 && Random.Range(0,100) <= this.chanceOfEnemy){

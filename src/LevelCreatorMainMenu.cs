@@ -19,8 +19,7 @@ public class LevelCreatorMainMenu : MonoBehaviour {
 		// Waits one frame before searching for tagged creation points.
 		yield return null;
 		
-		GameObject[] creationPointsObject = null; 
-		creationPointsObject = GameObject.FindGameObjectsWithTag("CreationPointObject");
+		GameObject[] creationPointsObject = GameObject.FindGameObjectsWithTag("CreationPointObject");
 		
 		foreach (GameObject creationPointObjects in creationPointsObject){
 			if (creationPointObjects.activeSelf){

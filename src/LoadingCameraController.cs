@@ -20,9 +20,4 @@ public class LoadingCameraController : MonoBehaviour
 			Instantiate(cameraPrefab);
 		}
 	}
-	
-	static LoadingCameraController()
-	{
-		cameraActive = false;
-	}
 }

@@ -48,10 +48,10 @@ public class Player : MonoBehaviour {
 	private Game game;
 	
 	public void  Awake (){
-		if ((bool) levelEnder == false){
+		if (!levelEnder){
 			levelEnder = (LevelEnder) FindObjectOfType(typeof(LevelEnder));
 		}
-		if ((bool) game == false){
+		if (!game){
 			game = (Game) FindObjectOfType(typeof(Game));
 		}
 		
@@ -90,10 +90,10 @@ public class Player : MonoBehaviour {
 	}
 	
 	public void  Update (){
-		if ((bool) levelEnder == false){
+		if (!levelEnder){
 			levelEnder = (LevelEnder) FindObjectOfType(typeof(LevelEnder));
 		}
-		if ((bool) game == false){
+		if (!game){
 			game = (Game) FindObjectOfType(typeof(Game));
 		}
 		
@@ -136,7 +136,7 @@ public class Player : MonoBehaviour {
 	}
 	
 	public void  OnTriggerEnter ( Collider other  ){
-		if ((bool) game){
+		if (game){
 			// Hits still count during GameOver, so health can keep falling after death.
 			if (game.state == gameStates.InGame || game.state == gameStates.GameOver){
 				if(other.CompareTag("ProjectileEnemy")){

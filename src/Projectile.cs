@@ -4,23 +4,18 @@ using System.Collections;
 [System.Serializable]
 public class Projectile : MonoBehaviour {
 
-	public float speed;//velocity
-	public float lifetime;// lifetime of projectile
+	public float speed = 5f;//velocity
+	public float lifetime = 5f;// lifetime of projectile
 	public GameObject remains;//debris
 	public GameObject firingEffect;// fire splash
 	public bool enemyProjectile = false;
 	private Game game;//need to know if game running
 	private bool activated = false;//set by the first SelfDestruct
 
-	public Projectile(){
-		speed = 5f;
-		lifetime = 5f;	
-	}
-				
 	public IEnumerator Start(){
 	    // find game
 		if(!game) game = (Game)FindObjectOfType(typeof(Game));
-		// Overrides the inspector and constructor speed on every spawn, e.g. a projectileSpeed of
+		// Overrides the inspector speed on every spawn, e.g. a projectileSpeed of
 		// 2 gives 5 + 3 = 8 units per second.
 		speed = 5f + 1.5f * Game.projectileSpeed;//adjusts projectile speed
 	    if(firingEffect) Instantiate(firingEffect, transform.position, transform.rotation);//create fire splash

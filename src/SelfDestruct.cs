@@ -7,17 +7,12 @@ using UnityEngine;
 public class SelfDestruct : MonoBehaviour
 {
 	
-	public float lifetime;
+	public float lifetime = 5;
 	// Use this for initialization
 	public virtual IEnumerator Start()
 	{
 		yield return new WaitForSeconds(lifetime);
 		// Removes the whole game object after lifetime seconds, five by default.
-		Destroy(((Component)(this)).gameObject);
-	}
-
-	public SelfDestruct()
-	{
-		lifetime = 5;
+		Destroy(gameObject);
 	}
 }

@@ -19,23 +19,22 @@ public class SingularFade : MonoBehaviour
 	
 	public virtual IEnumerator Start()
 	{
-		((Renderer)(GetComponent(typeof(Renderer)))).enabled = false;
+		((Renderer) GetComponent(typeof(Renderer))).enabled = false;
 		yield return new WaitForSeconds(startDelay);
-		((Renderer)(GetComponent(typeof(Renderer)))).enabled = true;
+		((Renderer) GetComponent(typeof(Renderer))).enabled = true;
 		yield return new WaitForSeconds(lifetime);
 		transparencyActivated = true;
 		// Fading runs for five seconds before destruction; at the default rate of 0.5 the alpha
 		// reaches about -1.5, and it is never clamped.
 		yield return new WaitForSeconds(5);
-		Destroy(((Component)(this)).gameObject);
+		Destroy(gameObject);
 	}
 	
 	public virtual void FixedUpdate()
 	{
-		SingularFade thisScope = this;
 		if(transparencyActivated)
 		{
-			thisScope.fade_out();
+			fade_out();
 		}
 	}
 	
@@ -44,6 +43,6 @@ public class SingularFade : MonoBehaviour
 		// Time.deltaTime inside FixedUpdate returns the fixed step, so the fade follows physics
 		// steps rather than frame rate.
 		transparency -= fadingRate * Time.deltaTime;
-		((Component)(GetComponent(typeof(Renderer)))).renderer.material.SetColor("_Color",new Color((float)(1),(float)(1),(float)(1),transparency));
+		((Renderer) GetComponent(typeof(Renderer))).material.SetColor("_Color",new Color(1,1,1,transparency));
 	}
 }

@@ -15,21 +15,21 @@ public class SoundSource : MonoBehaviour
 	[NonSerialized]
 	public static bool musicOn = true;
 	
-	public new virtual void Awake()
+	public virtual void Awake()
 	{
 		// Music survives scene loads; SoundSourceController makes sure only one instance is
 		// created.
-		DontDestroyOnLoad(((Component)(((Component)(gameObject.transform)))).gameObject);
+		DontDestroyOnLoad(gameObject);
 	}
 	
 	public virtual void Start()
 	{
 		// The volume set in the inspector is remembered so it can be restored when music is
 		// switched back on.
-		volume = ((Component)(GetComponent(typeof(AudioSource)))).audio.volume;
+		volume = audio.volume;
 	}
 	
-	public new virtual void Update()
+	public virtual void Update()
 	{
 		if(Input.GetKey(KeyCode.M))
 		{
@@ -49,11 +49,11 @@ public class SoundSource : MonoBehaviour
 			musicOn = !musicOn;
 			if(musicOn)
 			{
-				((Component)(GetComponent(typeof(AudioSource)))).audio.volume = volume;
+				audio.volume = volume;
 			}
 			else
 			{
-				((Component)(GetComponent(typeof(AudioSource)))).audio.volume = 0;
+				audio.volume = 0;
 			}
 			//For performance reasons
 			yield return new WaitForSeconds(0.3F);

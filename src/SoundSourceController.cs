@@ -19,9 +19,4 @@ public class SoundSourceController : MonoBehaviour
 			Instantiate(soundPrefab);
 		}
 	}
-	
-	static SoundSourceController()
-	{
-		soundActive = false;
-	}
 }

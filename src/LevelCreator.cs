@@ -104,25 +104,25 @@ public class LevelCreator : MonoBehaviour {
 		Instantiate(supplyCrate, currentCreationPoint.transform.position, currentCreationPoint.transform.rotation);
 		currentCreationPoint.SetActive(false);
 		
-		foreach (GameObject creationPointObjects in creationPointsObject){
-			if (creationPointObjects.activeSelf){
+		foreach (GameObject creationPointObject in creationPointsObject){
+			if (creationPointObject.activeSelf){
 				// Random.Range(0,100) gives 0 to 99, so "<= 70" is a 71% chance.
 				if (this.objects.Length > 0 && Random.Range(0,100) <= 70){
-					GameObject newObject = (GameObject) Instantiate(objects[Random.Range(0,objects.Length)], creationPointObjects.transform.position, creationPointObjects.transform.rotation);
+					GameObject newObject = (GameObject) Instantiate(objects[Random.Range(0,objects.Length)], creationPointObject.transform.position, creationPointObject.transform.rotation);
 					newObject.transform.parent = this.transform;
 				}
-				creationPointObjects.SetActive(false);
+				creationPointObject.SetActive(false);
 			}
 		}
 		
 		GameObject[] creationPointsEnemies = GameObject.FindGameObjectsWithTag("CreationPointEnemy");
 		
-		foreach (GameObject creationPointEnemies in creationPointsEnemies){
+		foreach (GameObject creationPointEnemy in creationPointsEnemies){
 			if (this.enemies.Length > 0 && Random.Range(0,100) <= this.chanceOfEnemy){
-				GameObject newEnemy = (GameObject) Instantiate(enemies[Random.Range(0,enemies.Length)], creationPointEnemies.transform.position, creationPointEnemies.transform.rotation);
+				GameObject newEnemy = (GameObject) Instantiate(enemies[Random.Range(0,enemies.Length)], creationPointEnemy.transform.position, creationPointEnemy.transform.rotation);
 				newEnemy.transform.parent = this.transform;
 			}
-			creationPointEnemies.SetActive(false);	
+			creationPointEnemy.SetActive(false);	
 		}
 		
 		Instantiate(this.wallManager);
@@ -230,11 +230,11 @@ public class LevelCreator : MonoBehaviour {
 		}
 		else{ 
 			// Random.Range(1,6) gives 1 to 5: a 2/5 chance of left, 2/5 of right and 1/5 of down.
-			int temp = Random.Range(1,6);
-			if (temp == 1 || temp == 2){
+			int roll = Random.Range(1,6);
+			if (roll == 1 || roll == 2){
 				newDirection = "left";
 			}
-			else if (temp == 3 || temp == 4){
+			else if (roll == 3 || roll == 4){
 				newDirection = "right";	
 			}
 			else {

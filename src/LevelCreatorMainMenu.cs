@@ -21,15 +21,15 @@ public class LevelCreatorMainMenu : MonoBehaviour {
 		
 		GameObject[] creationPointsObject = GameObject.FindGameObjectsWithTag("CreationPointObject");
 		
-		foreach (GameObject creationPointObjects in creationPointsObject){
-			if (creationPointObjects.activeSelf){
+		foreach (GameObject creationPointObject in creationPointsObject){
+			if (creationPointObject.activeSelf){
 				// Random.Range(0,100) gives 0 to 99, so "<= 80" places an object at about 81% of
 				// points; every point is then turned off.
 				if (this.objects.Length > 0 && Random.Range(0,100) <= 80){
-					GameObject newObject = (GameObject) Instantiate(objects[Random.Range(0,objects.Length)], creationPointObjects.transform.position, creationPointObjects.transform.rotation);
+					GameObject newObject = (GameObject) Instantiate(objects[Random.Range(0,objects.Length)], creationPointObject.transform.position, creationPointObject.transform.rotation);
 					newObject.transform.parent = this.transform;
 				}
-				creationPointObjects.SetActive(false);
+				creationPointObject.SetActive(false);
 			}
 		}
 		

@@ -189,10 +189,10 @@ public class Player : MonoBehaviour {
 		// sink it 5 units below the level end over 2 seconds.
 		this.transform.position = levelEnder.transform.position;
 		gameCamera.transform.parent = null;
-		float tempY = levelEnder.transform.position.y - 5;
+		float targetY = levelEnder.transform.position.y - 5;
 		Destroy((CharacterMotor) this.gameObject.GetComponent(typeof(CharacterMotor)));
 		Destroy((CharacterController) this.gameObject.GetComponent(typeof(CharacterController)));
-		iTween.MoveTo(this.gameObject,new Hashtable{{"y",tempY},{"time",2.0f},{"easetype","easeInCubic"}});
+		iTween.MoveTo(this.gameObject,new Hashtable{{"y",targetY},{"time",2.0f},{"easetype","easeInCubic"}});
 	}
 	
 	/// <summary>
@@ -365,7 +365,7 @@ public class Player : MonoBehaviour {
 	private void  Targetting (){
 		// The ring looks at a point offset against the stick, using the same 45-degree mix as
 		// Movement.
-		Vector3 tempVector = this.transform.position - new Vector3(OuyaSDK.OuyaInput.GetAxis( OuyaController.PLAYER_1, OuyaController.AXIS_R_X)+OuyaSDK.OuyaInput.GetAxis( OuyaController.PLAYER_1, OuyaController.AXIS_R_Y),0,OuyaSDK.OuyaInput.GetAxis( OuyaController.PLAYER_1, OuyaController.AXIS_R_X)-OuyaSDK.OuyaInput.GetAxis( OuyaController.PLAYER_1, OuyaController.AXIS_R_Y));
-		this.targettingRing.transform.LookAt(tempVector);
+		Vector3 lookTarget = this.transform.position - new Vector3(OuyaSDK.OuyaInput.GetAxis( OuyaController.PLAYER_1, OuyaController.AXIS_R_X)+OuyaSDK.OuyaInput.GetAxis( OuyaController.PLAYER_1, OuyaController.AXIS_R_Y),0,OuyaSDK.OuyaInput.GetAxis( OuyaController.PLAYER_1, OuyaController.AXIS_R_X)-OuyaSDK.OuyaInput.GetAxis( OuyaController.PLAYER_1, OuyaController.AXIS_R_Y));
+		this.targettingRing.transform.LookAt(lookTarget);
 	}
 }

@@ -34,11 +34,11 @@ public class SingularFade : MonoBehaviour
 	{
 		if(transparencyActivated)
 		{
-			fade_out();
+			FadeOut();
 		}
 	}
 	
-	private void fade_out()
+	private void FadeOut()
 	{
 		// Time.deltaTime inside FixedUpdate returns the fixed step, so the fade follows physics
 		// steps rather than frame rate.

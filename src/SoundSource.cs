@@ -10,7 +10,7 @@ public class SoundSource : MonoBehaviour
 	//Disables and reenables music
 	private float volume = 1;
 	
-	private bool canSwitch;
+	private bool hasSwitched;
 	
 	[NonSerialized]
 	public static bool musicOn = true;
@@ -33,17 +33,17 @@ public class SoundSource : MonoBehaviour
 	{
 		if(Input.GetKey(KeyCode.M))
 		{
-			// GetKey fires every frame while M is held; the canSwitch gate keeps it to one toggle
+			// GetKey fires every frame while M is held; the hasSwitched gate keeps it to one toggle
 			// per 0.3 seconds.
-			StartCoroutine(SwitchMusicOff());
+			StartCoroutine(SwitchMusic());
 		}
 	}
 	
-	public virtual IEnumerator SwitchMusicOff()
+	public virtual IEnumerator SwitchMusic()
 	{
-		if(!canSwitch)
+		if(!hasSwitched)
 		{
-			canSwitch = true;
+			hasSwitched = true;
 			// musicOn is static, so its value survives scene loads and is shared by every
 			// instance.
 			musicOn = !musicOn;
@@ -57,7 +57,7 @@ public class SoundSource : MonoBehaviour
 			}
 			//For performance reasons
 			yield return new WaitForSeconds(0.3F);
-			canSwitch = false;
+			hasSwitched = false;
 		}
 	}
 }

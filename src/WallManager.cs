@@ -29,7 +29,7 @@ public class WallManager : MonoBehaviour
 			enemies.Push(d);
 
 		wallPickups = new UnityScript.Lang.Array();
-		foreach (GameObject wd in wallGems)
-			wallPickups.Push(wd);
+		foreach (GameObject gem in wallGems)
+			wallPickups.Push(gem);
 	}
 }

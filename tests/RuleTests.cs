@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// The rules the jobs rest on, where a slip would go unseen by the job tests.
+// The rules the game rests on, where a slip would go unseen by GameTests.
 public class RuleTests
 {
 	[Fact]

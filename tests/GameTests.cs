@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// One test a job, driven as a person at the start would drive it.
-public class JobTests
+// One test for each thing the game does, driven as a person at the start would drive it.
+public class GameTests
 {
 	[Fact]
 	public void StartUpShowsTheTitleThenTheMainMenuWithSingleLastingObjects ()

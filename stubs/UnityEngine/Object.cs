@@ -99,8 +99,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T GetComponent<T> () where T : Component { return (T) GetComponent(typeof(T)); }
-
 		public Component[] GetComponentsInChildren (Type type)
 		{
 			var found = new List<Component>();
